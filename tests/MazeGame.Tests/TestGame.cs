@@ -6,8 +6,12 @@ using System.Threading;
 using Labearinth;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using Xunit;
 
-// The real MazeGame, driven frame by frame. MonoGame's GL device wants every call on the
+// the keyboard is one for the whole process
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The real MazeGame, driven update by update. MonoGame's GL device wants every call on the
 // thread that made it, so all game tests run on one thread of their own.
 public class TestGame : MazeGame
 {
@@ -46,14 +50,20 @@ public class TestGame : MazeGame
     // holds the given keys, and only them, until the next call
     public static void Hold(params Keys[] keys) => setKeys.Invoke(null, new object[] { new List<Keys>(keys) });
 
-    // one update of the given length
-    public void Step(double milliSec = 16) => Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(milliSec)));
+    // one frame, updated by the given time and drawn
+    public void Step(double milliSec = 16)
+    {
+        var time = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(milliSec));
+        Update(time);
+        Draw(time);
+    }
 
     // presses a key for one update and lets go of it
     public void Press(Keys key) { Hold(key); Step(); Hold(); Step(); }
 
-    public static T Get<T>(object owner, string field) =>
-        (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    // a private field of the object, as declared by the given type or its own
+    public static T Field<T>(object owner, string name, Type declaring = null) =>
+        (T)(declaring ?? owner.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
-    public T Get<T>(string field) => (T)typeof(MazeGame).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
+    public T Field<T>(string name) => Field<T>(this, name, typeof(MazeGame));
 }
