@@ -92,13 +92,11 @@ namespace Labearinth.Pages
             // load menu items
             itemRect = new List<Rectangle>();
             levelForest = new Rectangle(menuStartX, menuStartY, itemSize, itemSize);
-            // Items are stacked down with one item gap between them, each 200 pixels square.
-            menuStartY += itemSize * 2;
-            levelCherry = new Rectangle(menuStartX, menuStartY, itemSize, itemSize);
-            menuStartY += itemSize * 2;
+            // Items are laid out two by two without a gap, each 200 pixels square.
+            levelCherry = new Rectangle(menuStartX + itemSize, menuStartY, itemSize, itemSize);
+            menuStartY += itemSize;
             levelIce = new Rectangle(menuStartX, menuStartY, itemSize, itemSize);
-            menuStartY += itemSize * 2;
-            help = new Rectangle(menuStartX, menuStartY, itemSize, itemSize);
+            help = new Rectangle(menuStartX + itemSize, menuStartY, itemSize, itemSize);
 
             itemRect.Add(levelForest);
             itemRect.Add(levelCherry);
@@ -208,14 +206,13 @@ namespace Labearinth.Pages
                 if(newKeyboardState.IsKeyDown(Keys.Right) == true &&
                    cursor.X < windowWidth - cursor.Width)
                 {
-                    // The cursor moves 400 pixels per frame while a key is held, so holding it
-                    // crosses several positions quickly.
-                    cursor.X += 400;
+                    // The cursor moves 10 pixels per frame while a key is held.
+                    cursor.X += 10;
                 }
                 else if(newKeyboardState.IsKeyDown(Keys.Left) == true &&
                         cursor.X > 0)
                 {
-                    cursor.X -= 400;
+                    cursor.X -= 10;
                 }
 
                 // cursor movement  y axis
@@ -224,12 +221,12 @@ namespace Labearinth.Pages
                 if(newKeyboardState.IsKeyDown(Keys.Down) == true &&
                    cursor.Y < windowHeight - cursor.Height)
                 {
-                    cursor.Y += 400;
+                    cursor.Y += 10;
                 }
                 else if(newKeyboardState.IsKeyDown(Keys.Up) == true &&
                         cursor.Y > 0)
                 {
-                    cursor.Y -= 400;
+                    cursor.Y -= 10;
                 }
    
                 // reset seledcted item
@@ -244,6 +241,12 @@ namespace Labearinth.Pages
             spriteBatch.Draw(levelTextureCherry, levelCherry, Color.White);
             spriteBatch.Draw(levelTextureIce, levelIce, Color.White);
             spriteBatch.Draw(helpTexture, help, Color.White);
+
+            // highlight selected item
+            if(selectedMenuItem != -1)
+            {
+                spriteBatch.Draw(cursorTexture, itemRect[selectedMenuItem], Color.White * 0.5f);
+            }
 
             spriteBatch.Draw(disabledItemTexture, disabledItem, Color.White);
 
