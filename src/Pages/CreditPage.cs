@@ -51,12 +51,12 @@ namespace Labearinth.Pages
             this.windowWidth = windowWidth;
 
             // settings for credit page
-            int padding = windowWidth;
+            int logoWidth = windowWidth;
             // The logo is full window width with a fixed 5:1 aspect; on a 1920 wide screen it is
             // 384 pixels tall.
-            int height = (int)(padding * 0.2);
+            int logoHeight = (int)(logoWidth * 0.2);
             background = new Rectangle(0, 0, windowWidth, windowHeight);
-            logo = new Rectangle(0, 0, padding, height);
+            logo = new Rectangle(0, 0, logoWidth, logoHeight);
             textCredits = "CREDITS";
             textAuthor = "Programming: Mira Holm";
             textDesign = "Design: Mira Holm";

@@ -24,13 +24,13 @@ namespace Labearinth.Pages
 
         public LaunchPage(int windowWidth, int windowHeight)
         {
-            int padding = windowWidth;
+            int logoWidth = windowWidth;
             // Same 5:1 logo size as on the credit page, placed so its middle is on the window's
             // middle row.
-            int height = (int)(padding * 0.2);
+            int logoHeight = (int)(logoWidth * 0.2);
             int x = 0;
-            int y = windowHeight / 2 - height / 2;
-            logo = new Rectangle(x, y, padding, height);
+            int y = windowHeight / 2 - logoHeight / 2;
+            logo = new Rectangle(x, y, logoWidth, logoHeight);
 
             // text
             text = "Press 'Y' to start the Game!";
