@@ -88,8 +88,7 @@ namespace Labearinth.Pages
 
             posLevelName = new Vector2(1,1);
             posScore = new Vector2(levelWidth / 2 + 1, 1);
-            int height = levelOffsetY / 2;
-            posLevelState = new Vector2(1, height + 1);
+            posLevelState = new Vector2(1, levelOffsetY / 2 + 1);
             posCountdown = new Vector2(posScore.X, posLevelState.Y);
             countdownSec = levelInfo.MaxLevelTimeSec;
             score = 0;
@@ -118,26 +117,25 @@ namespace Labearinth.Pages
             floor = new Rectangle(0, levelOffsetY, levelWidth, levelHeight);
 
             // draw level layout
-            int tmpY = levelOffsetY;
+            int cellY = levelOffsetY;
             foreach (string row in levelInfo.Layout)
             {
-                int tmpX = 0;
-                char[] charsInRow = row.ToCharArray();
-                for (int i = 0; i < charsInRow.Length; i++, tmpX += itemSizeX)
+                int cellX = 0;
+                for (int i = 0; i < row.Length; i++, cellX += itemSizeX)
                 {
-                    switch (charsInRow[i])
+                    switch (row[i])
                     {
                         // create walls
                         case 'X':
                             {
-                                walls.Add(new Rectangle(tmpX, tmpY, itemSizeX, itemSizeY));
+                                walls.Add(new Rectangle(cellX, cellY, itemSizeX, itemSizeY));
                                 break;
                             }
                         // create start
                         case 'A':
                             {
-                                start = new Rectangle(tmpX, tmpY, itemSizeX, itemSizeY);
-                                avatar = new Rectangle(tmpX, tmpY, avatarSize, avatarSize);
+                                start = new Rectangle(cellX, cellY, itemSizeX, itemSizeY);
+                                avatar = new Rectangle(cellX, cellY, avatarSize, avatarSize);
                                 // The avatar is centred in its start cell.
                                 avatar.X = start.Center.X - avatarSize / 2;
                                 avatar.Y = start.Center.Y - avatarSize / 2;
@@ -146,7 +144,7 @@ namespace Labearinth.Pages
                         // create stop
                         case 'Z':
                             {
-                                stop = new Rectangle(tmpX, tmpY, itemSizeX, itemSizeY);
+                                stop = new Rectangle(cellX, cellY, itemSizeX, itemSizeY);
                                 break;
                             }
                         default:
@@ -155,7 +153,7 @@ namespace Labearinth.Pages
                 }
 
                 // take over start y position
-                tmpY += itemSizeY;
+                cellY += itemSizeY;
             }
         }
 
