@@ -40,10 +40,10 @@ namespace Labearinth.Pages
         private Texture2D cursorTexture;
 
         // positions
-        private Vector2 posLevelName;
-        private Vector2 posLevelState;
-        private Vector2 posScore;
-        private Vector2 posCountdown;
+        private Vector2 posCherry;
+        private Vector2 posIce;
+        private Vector2 posForest;
+        private Vector2 posHelp;
         private int selectedMenuItem;
 
         // text
@@ -66,13 +66,12 @@ namespace Labearinth.Pages
             this.windowHeight = windowHeight;
             this.windowWidth = windowWidth;
 
-            posLevelName = new Vector2(1, 1);
-            posScore = new Vector2(windowWidth / 2 + 1, 1);
+            posCherry = new Vector2(1, 1);
+            posForest = new Vector2(windowWidth / 2 + 1, 1);
             // 80/2 copies the head board half height of the level page so the labels sit in the
             // same places.
-            int height = 80 /2;
-            posLevelState = new Vector2(1, height + 1);
-            posCountdown = new Vector2(posScore.X, posLevelState.Y);
+            posIce = new Vector2(1, 80 /2 + 1);
+            posHelp = new Vector2(posForest.X, posIce.Y);
 
             // calculate menu poisition
             menuStartX = windowWidth / 2 +  100;
@@ -118,15 +117,14 @@ namespace Labearinth.Pages
 
             // load cursor
             cursor = new Rectangle(xyDis, xyDis+ heightDis, widthDis/10, heightDis);
-            Texture2D tmpTexture = content.Load<Texture2D>("Cursor");
+            Texture2D cursorImage = content.Load<Texture2D>("Cursor");
             // The cursor texture is rebuilt from the first size*size pixels of the loaded image;
             // GetData needs the source to hold at least that many.
             int size = widthDis/10;
-            Texture2D tmp2Texture = new Texture2D(tmpTexture.GraphicsDevice, size, size);
+            cursorTexture = new Texture2D(cursorImage.GraphicsDevice, size, size);
             Color[] data = new Color[size*size];
-            tmpTexture.GetData<Color>(data);
-            tmp2Texture.SetData(data);
-            cursorTexture = tmp2Texture;
+            cursorImage.GetData<Color>(data);
+            cursorTexture.SetData(data);
 
             // load font
             font = content.Load<SpriteFont>("MainFont");
@@ -253,10 +251,10 @@ namespace Labearinth.Pages
             // draw cursor
             spriteBatch.Draw(cursorTexture, cursor, null, Color.White, 0, new Vector2(cursor.Width / 2, cursor.Width / 2), SpriteEffects.None, 1);
 
-            spriteBatch.DrawString(font, "Forest", posScore, Color.Black);
-            spriteBatch.DrawString(font, "Cherry", posLevelName, Color.Black);
-            spriteBatch.DrawString(font, "Ice", posLevelState, Color.Black);
-            spriteBatch.DrawString(font, "Help", posCountdown, Color.Black);
+            spriteBatch.DrawString(font, "Forest", posForest, Color.Black);
+            spriteBatch.DrawString(font, "Cherry", posCherry, Color.Black);
+            spriteBatch.DrawString(font, "Ice", posIce, Color.Black);
+            spriteBatch.DrawString(font, "Help", posHelp, Color.Black);
         }
 
         public void Reset()
