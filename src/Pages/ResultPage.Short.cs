@@ -59,8 +59,8 @@ namespace Labearinth.Pages
             Vector2 textSizeTotalScore = font.MeasureString(textTotalScore);
             posTotalScore = new Vector2(windowWidth / 2 - textSizeTotalScore.X / 2, windowHeight / 4 * 2 - textSizeTotalScore.Y / 2);
 
-            Vector2 textSizeConitnue = font.MeasureString(textContinue);
-            posContinue = new Vector2(windowWidth / 2 - textSizeConitnue.X / 2, windowHeight / 4 * 3 - textSizeConitnue.Y / 2);
+            Vector2 textSizeContinue = font.MeasureString(textContinue);
+            posContinue = new Vector2(windowWidth / 2 - textSizeContinue.X / 2, windowHeight / 4 * 3 - textSizeContinue.Y / 2);
 
             // load end sound
             endSound = content.Load<Song>("Sound_End");
